@@ -111,6 +111,7 @@ public class MissionCompletePanel : MonoBehaviour {
             return;
         }
         LoadingPanel.self.Show();
+        Data.Self.CurrentMission = level;
         Mission missionData = att[level];
         Application.LoadLevelAsync(missionData.missionKey);
         if (AdMobController.self) {

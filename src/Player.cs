@@ -181,7 +181,7 @@ public class Player : MonoBehaviour {
 	}
 	
 	public float HpRate {
-		get { return hp / config.MaxHP; }
+		get { return hp / config.hpOnLevel[preLevel]; }
 	}
 	
 	public float HitRateExp {

@@ -105,9 +105,11 @@ namespace UnityEngine
 
 		internal void Attach(Component c) { c.go = this; components.Add(c); }
 
-		public T AddComponent<T>() where T : Component, new()
+		public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
+
+		public Component AddComponent(Type type)
 		{
-			T c = new T();
+			Component c = (Component)Activator.CreateInstance(type);
 			Attach(c);
 			if (activeInHierarchy && !Engine.building) Engine.Wake(c);
 			return c;
@@ -131,7 +133,7 @@ namespace UnityEngine
 
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 
-		public void SendMessage(string method, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray()) received |= Engine.Call(c, method, value);
@@ -451,6 +453,9 @@ namespace UnityEngine
 			Input.keysUp.Clear();
 			Input.axes.Clear();
 		}
+
+		/// <summary>The active, enabled components of type T, in hierarchy order: what the screen shows.</summary>
+		public static T[] Active<T>() where T : Behaviour { return Components().OfType<T>().Where(c => c.enabled).ToArray(); }
 
 		static bool Runs(Component c) { return !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled); }
 
