@@ -94,8 +94,6 @@ public static class Scenes {
 	
 	static EventDelegate Switch(GameObject on, GameObject activate, GameObject deactivate) {
 		ActiveSwitch s = Add<ActiveSwitch>(on);
-		s.activate = new List<GameObject>();
-		s.deactivate = new List<GameObject>();
 		if (activate != null) s.activate.Add(activate);
 		if (deactivate != null) s.deactivate.Add(deactivate);
 		return On(s, "Toggle");
@@ -232,9 +230,9 @@ public static class Scenes {
 			Click(item.gameObject, On(item, "SetCurrentLevel"));
 		}
 		for (int i = 0; i < 3; i ++) {
-			ActiveSwitch select = selected[i].transform.parent.gameObject.AddComponent<ActiveSwitch>();
-			select.activate = new List<GameObject> { selected[i] };
-			select.deactivate = selected.Where(other => other != selected[i]).ToList();
+			ActiveSwitch select = Add<ActiveSwitch>(selected[i].transform.parent.gameObject);
+			select.activate.Add(selected[i]);
+			select.deactivate.AddRange(selected.Where(other => other != selected[i]));
 		}
 		Button<StartCampaign>(page.mapView, "LoadCampaign", "LoadCampaign");
 		

@@ -110,6 +110,14 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type);
+			// As Unity's serializer does, unset public arrays, lists and serializable classes start empty.
+			foreach (FieldInfo f in type.GetFields())
+			{
+				Type t = f.FieldType;
+				if (f.IsStatic || f.GetValue(c) != null || typeof(Object).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t) || t == typeof(string)) continue;
+				if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				else if ((t.Attributes & TypeAttributes.Serializable) != 0 && t.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(t));
+			}
 			Attach(c);
 			if (activeInHierarchy && !Engine.building) Engine.Wake(c);
 			return c;
@@ -452,6 +460,20 @@ namespace UnityEngine
 			}
 			Input.keysUp.Clear();
 			Input.axes.Clear();
+		}
+
+		/// <summary>Destroys every object and clears time, input, levels and saved values, for a new run.</summary>
+		public static void Reset()
+		{
+			foreach (GameObject go in roots.ToArray()) Object.Destroy(go);
+			invokes.Clear();
+			routines.Clear();
+			Time.time = Time.realtimeSinceStartup = Time.frameCount = 0;
+			Time.timeScale = 1;
+			Input.buttons.Clear();
+			Application.pending = Application.loadedLevelName = null;
+			Application.quitRequested = false;
+			PlayerPrefs.DeleteAll();
 		}
 
 		/// <summary>The active, enabled components of type T, in hierarchy order: what the screen shows.</summary>
