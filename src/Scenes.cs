@@ -343,7 +343,9 @@ public static class Scenes {
 		GameObject zombie = Obj("zombie", prefabs);
 		zombie.layer = 8;
 		Add<Collider>(zombie).radius = 0.6f;
-		Add<NavMeshAgent>(zombie).speed = 2;
+		NavMeshAgent agent = Add<NavMeshAgent>(zombie);
+		agent.speed = 2;
+		agent.stoppingDistance = 0.5f;
 		Add<AudioSource>(zombie);
 		Add<PlayMakerFSM>(zombie).events = new[] { "ATTACK:ApplyDamage,AttackOver,Move", "DEAD:DeadOver,Disappear" };
 		Zombie z = Add<Zombie>(zombie);
