@@ -119,6 +119,14 @@ public static class Scenes {
 		return list;
 	}
 	
+	// An item of a list that centres it when clicked.
+	static GameObject Item(GameObject list, string key, int index) {
+		GameObject it = Obj(key, list);
+		it.transform.localPosition = new Vector3(150 * index, 0, 0);
+		Add<CenterOnClick>(it);
+		return it;
+	}
+	
 	static float[] Growth(float first, float step) {
 		return Enumerable.Range(0, 6).Select(i => first + step * i).ToArray();
 	}
@@ -240,9 +248,7 @@ public static class Scenes {
 		GameObject gunList = List(page.gunView, "gunList");
 		GameObject propsList = List(page.itemView, "propsList");
 		for (int i = 0; i < gunKeys.Length; i ++) {
-			GameObject it = Obj(gunKeys[i], gunList);
-			it.transform.localPosition = new Vector3(150 * i, 0, 0);
-			Add<CenterOnClick>(it);
+			GameObject it = Item(gunList, gunKeys[i], i);
 			GunListItem gun = Add<GunListItem>(it);
 			gun.key = gunKeys[i];
 			gun.lockObject = Label(it, "lock", "locked").gameObject;
@@ -252,9 +258,7 @@ public static class Scenes {
 			message.message = gunKeys[i];
 		}
 		for (int i = 0; i < propsKeys.Length; i ++) {
-			GameObject it = Obj(propsKeys[i], propsList);
-			it.transform.localPosition = new Vector3(150 * i, 0, 0);
-			Add<CenterOnClick>(it);
+			GameObject it = Item(propsList, propsKeys[i], i);
 			PropsItem props = Add<PropsItem>(it);
 			props.key = propsKeys[i];
 			props.countLabel = Label(it, "count", "");

@@ -59,15 +59,17 @@ public class UIDraggablePanel : MonoBehaviour
 	public UIPanel panel { get { return GetComponent<UIPanel>(); } }
 }
 
-/// <summary>Moves a draggable panel's local position to a target, shifting its clip range the other way.</summary>
-public class SpringPanel : MonoBehaviour
+/// <summary>Springs its object's local position to a target.</summary>
+public class SpringPosition : MonoBehaviour
 {
 	public Vector3 target;
 	public float strength = 10;
 
-	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+	public static SpringPosition Begin(GameObject go, Vector3 pos, float strength) { return Begin<SpringPosition>(go, pos, strength); }
+
+	protected static T Begin<T>(GameObject go, Vector3 pos, float strength) where T : SpringPosition, new()
 	{
-		SpringPanel sp = go.GetComponent<SpringPanel>() ?? go.AddComponent<SpringPanel>();
+		T sp = go.GetComponent<T>() ?? go.AddComponent<T>();
 		sp.target = pos;
 		sp.strength = strength;
 		sp.enabled = true;
@@ -78,31 +80,22 @@ public class SpringPanel : MonoBehaviour
 	{
 		Vector3 before = transform.localPosition;
 		transform.localPosition = Vector3.Distance(before, target) < 0.01f ? target : Vector3.Lerp(before, target, strength * Time.deltaTime);
-		UIPanel panel = GetComponent<UIPanel>();
-		if (panel != null) panel.clipRange = new Vector4(panel.clipRange.x - transform.localPosition.x + before.x,
-			panel.clipRange.y - transform.localPosition.y + before.y, panel.clipRange.z, panel.clipRange.w);
+		Moved(transform.localPosition - before);
 		if (transform.localPosition.Equals(target)) enabled = false;
 	}
+
+	protected virtual void Moved(Vector3 delta) { }
 }
 
-public class SpringPosition : MonoBehaviour
+/// <summary>Springs a draggable panel, shifting its clip range the other way so the view stays put.</summary>
+public class SpringPanel : SpringPosition
 {
-	public Vector3 target;
-	public float strength = 10;
+	public static new SpringPanel Begin(GameObject go, Vector3 pos, float strength) { return Begin<SpringPanel>(go, pos, strength); }
 
-	public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
+	protected override void Moved(Vector3 delta)
 	{
-		SpringPosition sp = go.GetComponent<SpringPosition>() ?? go.AddComponent<SpringPosition>();
-		sp.target = pos;
-		sp.strength = strength;
-		sp.enabled = true;
-		return sp;
-	}
-
-	void Update()
-	{
-		transform.localPosition = Vector3.Distance(transform.localPosition, target) < 0.01f ? target : Vector3.Lerp(transform.localPosition, target, strength * Time.deltaTime);
-		if (transform.localPosition.Equals(target)) enabled = false;
+		UIPanel panel = GetComponent<UIPanel>();
+		if (panel != null) panel.clipRange = new Vector4(panel.clipRange.x - delta.x, panel.clipRange.y - delta.y, panel.clipRange.z, panel.clipRange.w);
 	}
 }
 

@@ -160,6 +160,7 @@ public class MissionTests : Play {
 		Host.Frames(1);
 		Assert.Equal("1", Text("bulletTimeCountLabel"));
 		Assert.Equal("0", Text("invincibleCountLabel"));
+		Assert.Equal(1.2f, GameObject.Find("bulletTimeSlider").GetComponent<UISprite>().fillAmount, 3);
 		Assert.Equal(0.12f, GameObject.Find("invincibleBg").GetComponent<UISprite>().alpha);
 		Player.self.Energy = 60;
 		Click("BulletTime");
