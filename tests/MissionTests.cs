@@ -214,6 +214,7 @@ public class MissionTests : Play {
 		Click("Pause");
 		Assert.True(Shown("pause"));
 		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(eGameState.pause, GameState.currentState);
 		Host.Run("slide sensitiveSlider 0.8");
 		Assert.Equal(0.8f, CameraRotate.self.sensitive);
 		Click("Resume");
