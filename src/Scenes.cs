@@ -6,7 +6,6 @@
  * component are filled with child objects named after them.
  */
 using UnityEngine;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 

@@ -13,7 +13,6 @@ namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum KeyCode { Escape }
-	public class SerializeField : Attribute { }
 
 	public class Object
 	{
