@@ -143,7 +143,7 @@ namespace UnityEngine
 		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;
-			foreach (Component c in components.ToArray()) received |= Engine.Call(c, method, value);
+			if (activeInHierarchy) foreach (Component c in components.ToArray()) received |= Engine.Call(c, method, value);
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 

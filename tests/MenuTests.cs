@@ -118,6 +118,7 @@ public class MenuTests : Play {
 		Assert.Equal(Color.white, GameObject.Find("level 1/markSprite").GetComponent<UISprite>().color);
 		Assert.Equal(Color.gray, GameObject.Find("level 2/levelLabel").GetComponent<UILabel>().color);
 		Assert.True(GameObject.Find("level 2/markSprite").GetComponent<TweenScale>().enabled);
+		Assert.Equal(-200, GameObject.Find("levels").GetComponent<SpringPosition>().target.x);
 		Click("level 2");
 		Assert.Equal(0, Data.Self.CurrentMission);
 		Assert.False(Shown("level 2/selected"));

@@ -148,6 +148,9 @@ public class MissionTests : Play {
 		Click("Grenade");
 		Assert.Single(Engine.Active<Grenade>());
 		Assert.Equal(0, Config<PropsAttribute>("grenade").Count);
+		while (Engine.Active<Grenade>().Length > 0) Host.Frames(1);
+		Host.Frames(1);
+		Assert.NotEqual(1.7f, CameraRotate.self.transform.position.y);
 		Wait(1);
 		Assert.True(zombies[0].attribute.hp <= 0);
 		Assert.Equal(100, zombies.Length > 1 ? zombies[1].attribute.hp : Zombies()[0].attribute.hp);
