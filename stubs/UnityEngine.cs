@@ -135,7 +135,7 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			if (was) Engine.Deactivate(this);
 			self = value;
-			if (!was && activeInHierarchy) Engine.Activate(this);
+			if (!was && activeInHierarchy && !Engine.building) Engine.Activate(this);
 		}
 
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
