@@ -326,6 +326,7 @@ public static class Scenes {
 		foreach (string button in new[] { "OnMain", "OnRetry", "OnNext" }) {
 			Button(complete.gameObject, button, On(complete, button));
 		}
+		Label(manager.failPanel, "failed", "mission failed");
 		Button<MissionFailedPanel>(manager.failPanel, "OnRetry", "OnRetry");
 		Button<MissionFailedPanel>(manager.failPanel, "OnMain", "OnMain");
 		return ui;
