@@ -478,7 +478,9 @@ namespace UnityEngine
 		/// <summary>The active, enabled components of type T, in hierarchy order: what the screen shows.</summary>
 		public static T[] Active<T>() where T : Behaviour { return Components().OfType<T>().Where(c => c.enabled).ToArray(); }
 
-		static bool Runs(Component c) { return !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled); }
+		static bool Runs(Component c) { return !c.destroyed && c.gameObject.activeInHierarchy && Enabled(c); }
+
+		static bool Enabled(Component c) { return !(c is Behaviour) || ((Behaviour)c).enabled; }
 
 		internal static IEnumerable<GameObject> Hierarchy(GameObject go)
 		{
@@ -508,7 +510,7 @@ namespace UnityEngine
 		internal static void Wake(Component c)
 		{
 			if (!c.awoken) { c.awoken = true; Call(c, "Awake"); }
-			if (!(c is Behaviour) || ((Behaviour)c).enabled) Call(c, "OnEnable");
+			if (Enabled(c)) Call(c, "OnEnable");
 		}
 
 		internal static void Activate(GameObject go)
@@ -520,7 +522,7 @@ namespace UnityEngine
 		internal static void Deactivate(GameObject go)
 		{
 			foreach (Transform t in go.transform.children.ToArray()) if (t.gameObject.activeSelf) Deactivate(t.gameObject);
-			foreach (Component c in go.components.ToArray()) if (c.awoken && (!(c is Behaviour) || ((Behaviour)c).enabled)) Call(c, "OnDisable");
+			foreach (Component c in go.components.ToArray()) if (c.awoken && Enabled(c)) Call(c, "OnDisable");
 		}
 
 		internal static void MarkDestroyed(GameObject go)
