@@ -33,8 +33,9 @@ public class DailyRewardPanel : MonoBehaviour {
 	public void OnReward() {
 		GameConfig config = Data.Self.GetConfig<GameConfig>("GameConfig");
 		
-		// The streak is clamped to the table: with five entries, a streak of 8 pays entry 4.
-		int continueDay = Mathf.Clamp(Data.Self.ContinuousDay, 0, config.dailyRewardMoney.Length - 1);
+		// The streak counts from 1 and is clamped to the table: with five entries, day 1 pays entry 0
+		// and a streak of 8 pays entry 4.
+		int continueDay = Mathf.Clamp(Data.Self.ContinuousDay - 1, 0, config.dailyRewardMoney.Length - 1);
 		Data.Self.Money += config.dailyRewardMoney[continueDay];
 		
 		dailyPanel.SetActive(false);

@@ -21,6 +21,7 @@ public class PlayAnimation : MonoBehaviour {
         }
         ani[clipName].time = 0;
         ani.Play(clipName);
+        StopAllCoroutines();
         StartCoroutine(Check());
     }
 

@@ -138,10 +138,10 @@ public class Player : MonoBehaviour {
 		float usedExp = 0;
 		// Leftover experience carries across levels. With levelExps {100, 200, 300}, level 0,
 		// PreExp 50 and Exp 180, the total of 230 is at least 100, giving level 1 with 100 used;
-		// 230 is below 300, so the loop stops and 130 is saved. A player already at the last level
-		// skips the loop and keeps all experience.
+		// 230 is below 300, so the loop stops and 130 is saved. A player at the last level, or on
+		// reaching it, keeps all further experience.
 		if(tempLevel < config.levelExps.Length -1) {
-			while (PreExp + Exp >= config.levelExps[tempLevel] + usedExp) {
+			while (tempLevel < config.levelExps.Length - 1 && PreExp + Exp >= config.levelExps[tempLevel] + usedExp) {
 				usedExp += config.levelExps[tempLevel];
 				tempLevel ++;
 				tempLevel = Mathf.Clamp(tempLevel, 0, config.levelExps.Length - 1);	

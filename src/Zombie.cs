@@ -196,6 +196,10 @@ public class Zombie : MonoBehaviour {
 	}
 	
 	void CheckHP() {
+		// A zombie already dead (its agent disabled) is not killed again by further hits.
+		if (!agent.enabled) {
+			return;
+		}
 		if (attribute.hp <= 0) {
 			
 			// Disabling the agent stops movement and makes UpdateNormal return early from now on.

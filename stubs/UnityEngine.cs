@@ -80,6 +80,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines() { Engine.routines.RemoveAll(t => t.owner == this); }
 		public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Timer { owner = this, method = method, at = Time.time + time }); }
 	}
 
@@ -450,7 +451,7 @@ namespace UnityEngine
 			foreach (Timer t in routines.ToArray())
 			{
 				if (t.owner.destroyed || !t.owner.gameObject.activeInHierarchy) routines.Remove(t);
-				else if (t.at <= Time.time && t.frame < Time.frameCount) Step(t);
+				else if (routines.Contains(t) && t.at <= Time.time && t.frame < Time.frameCount) Step(t);
 			}
 			foreach (Timer t in invokes.ToArray())
 			{

@@ -27,16 +27,16 @@ public class MenuTests : Play {
 		Assert.True(Shown("dailyPanel"));
 		Assert.Equal(1, Data.Self.ContinuousDay);
 		Click("OnReward");
-		Assert.Equal(500, Data.Self.Money);
-		Assert.Equal("500", Text("moneyLabel"));
+		Assert.Equal(100, Data.Self.Money);
+		Assert.Equal("100", Text("moneyLabel"));
 		Assert.False(Shown("dailyPanel"));
 		ToMain();
 		Assert.False(Shown("dailyPanel"));
 	}
 	
 	[Theory]
-	[InlineData(-1, 3, 4, 1500)]
-	[InlineData(-3, 3, 1, 500)]
+	[InlineData(-1, 3, 4, 1000)]
+	[InlineData(-3, 3, 1, 100)]
 	[InlineData(-1, 8, 9, 1500)]
 	public void DailyStreakGrowsOnlyDayAfterDay(int daysAgo, int streak, int newStreak, int reward) {
 		Data.Self.LastPlayDay = DateTime.Today.AddDays(daysAgo).ToShortDateString();

@@ -95,8 +95,10 @@ public class MissionTests : Play {
 		Shoot();
 		Assert.Equal(30, zombie.attribute.hp);
 		GunControl.self.gunAttribute = Config<GunAttribute>("minigun");
-		Shoot();
+		Muzzle.self.OnShoot();
 		Assert.Equal(-70, zombie.attribute.hp);
+		Shoot();
+		Assert.Equal(0, GameControl.self.ZombieCount);
 	}
 	
 	[Fact]
