@@ -12,7 +12,7 @@ public class Grenade : MonoBehaviour {
 	public LayerMask layer;
 	
 	void OnTriggerEnter() {
-		GameObject fxObj = GameObject.Instantiate(fxPrefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject.Instantiate(fxPrefab, transform.position, Quaternion.identity);
 		Collider[] colliders = Physics.OverlapSphere(transform.position, explosiveRadius, layer);
 		if (colliders != null && colliders.Length > 0) {
 			foreach (Collider c in colliders) {

@@ -42,7 +42,7 @@ public class Player : MonoBehaviour {
 		});
 		
 		config = Data.Self["Player"] as PlayerAttribute;
-		GameObject obj = GameObject.Instantiate(config.gameUI, Vector3.up * 100, Quaternion.identity) as GameObject;
+		GameObject.Instantiate(config.gameUI, Vector3.up * 100, Quaternion.identity);
 	}
 	
 	void Start () {
