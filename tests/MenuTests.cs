@@ -1,4 +1,4 @@
-// One test for each menu job, then the rules they rest on.
+// One test for each thing a player does in the menus, then the rules it rests on.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// One test for each mission job, then the rules they rest on.
+// One test for each thing a player does in a mission, then the rules it rests on.
 using System.Linq;
 using UnityEngine;
 using Xunit;
